@@ -1,7 +1,6 @@
 using ActionsShared.Classes;
 using Entities.PolicyAlerts;
 using Proxies;
-using Proxies.DataAccess;
 using System;
 using System.Linq;
 using System.Windows.Forms;

@@ -2,7 +2,6 @@ using ActionsShared.Classes;
 using Entities;
 using Entities.PolicyAlerts;
 using Proxies;
-using Proxies.DataAccess;
 using System;
 using System.Linq;
 using System.Windows.Forms;

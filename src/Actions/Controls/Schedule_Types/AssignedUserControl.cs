@@ -294,6 +294,11 @@ namespace AdminLib.Actions.Controls.Schedule_Types
 
         public void RemoveUsers(List<Guid> usersToRemain)
         {
+            for (int i = customCheckedComboBox1.Properties.Items.Count - 1; i >= 0; i--)
+            {
+                if (!usersToRemain.Contains((Guid)((ListBoxItem)customCheckedComboBox1.Properties.Items[i]).Value))
+                    customCheckedComboBox1.Properties.Items.RemoveAt(i);
+            }
         }
 
         public bool ValidateControl()

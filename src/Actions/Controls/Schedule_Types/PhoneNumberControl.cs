@@ -35,8 +35,8 @@ namespace AdminLib.Actions.Controls.Schedule_Types
 			// duplicates the two options.
 			if (optionsTrimComboBoxEdit.Properties.Items.Count <= 0)
 			{
-				optionsTrimComboBoxEdit.Properties.Items.Add("Customer's Primary Email");
-				optionsTrimComboBoxEdit.Properties.Items.Add("Specific Email");
+				optionsTrimComboBoxEdit.Properties.Items.Add("Customer's Primary Phone");
+				optionsTrimComboBoxEdit.Properties.Items.Add("Specific Phone");
 			}
 
 			// With null details the list is filled but nothing is selected, which leaves
