@@ -15,3 +15,14 @@ namespace CustomControls
 
     public partial class CustomLayoutControl : LayoutControl { }
 }
+
+namespace CustomControls
+{
+    public partial class CustomSimpleButton : DevExpress.XtraEditors.SimpleButton { }
+
+    /// <summary>A look-up edit that also gives the data-source row of its EditValue.</summary>
+    public partial class CustomLookUpEdit : DevExpress.XtraEditors.LookUpEdit
+    {
+        public object SelectedItem => Properties.GetDataSourceRowByKeyValue(EditValue);
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Entities
+{
+    public partial class User
+    {
+        public Guid UID { get; set; }
+    }
+}
