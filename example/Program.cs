@@ -10,7 +10,7 @@ using Proxies;
 namespace AdminLib.Example
 {
     /// <summary>Fills the data-service stand-in with a few records and shows the library's controls, a tab per area.</summary>
-    static class Program
+    static partial class Program
     {
         [STAThread]
         static void Main()
