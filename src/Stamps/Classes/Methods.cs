@@ -1,8 +1,6 @@
 using DevExpress.Utils.Menu;
 using DevExpress.XtraRichEdit;
-using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.XtraRichEdit.Menu;
-using DevExpress.XtraRichEdit.Services;
 using Entities;
 using Entities.Merge;
 using Proxies;
@@ -80,9 +78,8 @@ namespace AdminLib.Stamps.Classes
         }
 
         /// <summary>
-        /// The array is sized to every returned stamp, but only matching ones fill it, so its tail
-        /// holds nulls when some stamps don't match; for example, 5 stamps with 3 matches leave 2
-        /// null slots before AddRange.
+        /// The array is sized to every returned stamp, but only matching ones fill it, so it is cut
+        /// to the filled items before AddRange.
         /// </summary>
         public static void AddStampMenuItems(ToolStripMenuItem menuItem, string sectionCode, System.EventHandler itemClickEvent)
         {
@@ -105,6 +102,7 @@ namespace AdminLib.Stamps.Classes
                 }
             }
 
+            Array.Resize(ref items, i);
             menuItem.DropDownItems.AddRange(items);
         }
 

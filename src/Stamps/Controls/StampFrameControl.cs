@@ -14,6 +14,7 @@ namespace AdminLib.Stamps.Controls
     {
         public StampFrameControl() {
             InitializeComponent();
+            this.SaveAction = SaveStamp;
         }
 
         public override bool ValidateData() {
