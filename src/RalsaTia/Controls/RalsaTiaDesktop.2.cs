@@ -4,6 +4,7 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;
 using DevExpress.XtraLayout.Utils;
+using Entities;
 using Proxies;
 using System;
 using System.Collections.Generic;

@@ -337,10 +337,10 @@ namespace AdminLib.RalsaTia.Controls
             var items = new List<Item>();
             foreach (InsuranceLine insuranceLine in Enum.GetValues(typeof(InsuranceLine)))
             {
-                if (insuranceLine != InsuranceLine.Bond
-                    && insuranceLine != InsuranceLine.InlandMarine
-                    && insuranceLine != InsuranceLine.None
-                    && insuranceLine != InsuranceLine.Umbrella)
+                if (insuranceLine == InsuranceLine.Bond
+                    || insuranceLine == InsuranceLine.InlandMarine
+                    || insuranceLine == InsuranceLine.None
+                    || insuranceLine == InsuranceLine.Umbrella)
                 {
                     continue;
                 }
