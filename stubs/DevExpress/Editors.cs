@@ -383,8 +383,7 @@ namespace DevExpress.XtraEditors.Controls
 
         public void AddRange(IEnumerable<T> items)
         {
-            foreach (var item in items) Items.Add(item);
-            OnChanged();
+            foreach (var item in items) Add(item);
         }
 
         protected override void InsertItem(int index, T item) { base.InsertItem(index, item); OnChanged(); }
