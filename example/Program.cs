@@ -27,6 +27,7 @@ namespace AdminLib.Example
 
             var tabs = new TabControl { Dock = DockStyle.Fill };
             tabs.TabPages.Add(ActionsPage(alice));
+            tabs.TabPages.Add(UsersPage());
             var form = new Form { Text = "AdminLib example", Width = 900, Height = 650 };
             form.Controls.Add(tabs);
             Application.Run(form);

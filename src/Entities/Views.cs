@@ -2,7 +2,7 @@ using System;
 
 namespace Entities
 {
-    public class UsersView
+    public partial class UsersView
     {
         public Guid UID { get; set; }
         public string DisplayName { get; set; }
