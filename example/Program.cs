@@ -29,6 +29,7 @@ namespace AdminLib.Example
             tabs.TabPages.Add(ActionsPage(alice));
             tabs.TabPages.Add(StampsPage());
             tabs.TabPages.Add(RalsaTiaPage());
+            tabs.TabPages.Add(UsersPage());
             var form = new Form { Text = "AdminLib example", Width = 900, Height = 650 };
             form.Controls.Add(tabs);
             Application.Run(form);
