@@ -100,3 +100,96 @@ namespace DevExpress.XtraEditors.Controls
 {
     public enum PictureSizeMode { Clip, Stretch, Zoom }
 }
+
+namespace DevExpress.XtraEditors
+{
+    public partial class TextEdit
+    {
+        /// <summary>Raised with each value typed, which the handlers may change before it becomes the EditValue.</summary>
+        public event ConvertEditValueEventHandler ParseEditValue;
+
+        internal object OnParseEditValue(object value)
+        {
+            var e = new ConvertEditValueEventArgs(value);
+            ParseEditValue?.Invoke(this, e);
+            return e.Value;
+        }
+
+        internal void ApplyPasswordChar(char passwordChar) => Box.PasswordChar = passwordChar;
+    }
+
+    public partial class MemoEdit : TextEdit
+    {
+        public MemoEdit() { Box.Multiline = true; }
+    }
+
+    /// <summary>A check box whose EditValue is true, false, or null when indeterminate.</summary>
+    public partial class CheckEdit : BaseEdit
+    {
+        readonly CheckBox _box = new CheckBox { Dock = DockStyle.Fill };
+
+        public event System.EventHandler CheckedChanged;
+
+        public CheckEdit()
+        {
+            Controls.Add(_box);
+            _box.CheckStateChanged += (s, e) => CheckState = _box.CheckState;
+            EditValue = false;
+        }
+
+        public override string Text
+        {
+            get => _box.Text;
+            set => _box.Text = value;
+        }
+
+        public CheckState CheckState
+        {
+            get => _box.CheckState;
+            set => EditValue = value == CheckState.Indeterminate ? null : (object)(value == CheckState.Checked);
+        }
+
+        public bool Checked
+        {
+            get => CheckState == CheckState.Checked;
+            set => CheckState = value ? CheckState.Checked : CheckState.Unchecked;
+        }
+
+        protected override void OnEditValueChanged()
+        {
+            _box.CheckState = EditValue is bool value ? (value ? CheckState.Checked : CheckState.Unchecked) : CheckState.Indeterminate;
+            base.OnEditValueChanged();
+            CheckedChanged?.Invoke(this, System.EventArgs.Empty);
+        }
+    }
+}
+
+namespace DevExpress.XtraEditors.Repository
+{
+    public partial class RepositoryItemTextEdit
+    {
+        char _passwordChar;
+
+        public char PasswordChar
+        {
+            get => _passwordChar;
+            set { _passwordChar = value; _owner?.ApplyPasswordChar(value); }
+        }
+    }
+}
+
+namespace DevExpress.XtraEditors.Controls
+{
+    public delegate void ConvertEditValueEventHandler(object sender, ConvertEditValueEventArgs e);
+
+    public class ConvertEditValueEventArgs : System.EventArgs
+    {
+        public ConvertEditValueEventArgs(object value) { Value = value; }
+        public object Value { get; set; }
+    }
+}
+
+namespace DevExpress.XtraRichEdit
+{
+    public partial class RichEditControl : RichTextBox { }
+}

@@ -46,6 +46,7 @@ namespace DevExpress.XtraEditors
 
         protected void SetEditValueCore(object value)
         {
+            if (value is DBNull) value = null;
             if (Equals(_editValue, value)) return;
             _editValue = value;
             OnEditValueChanged();
@@ -65,7 +66,7 @@ namespace DevExpress.XtraEditors
         public TextEdit()
         {
             Controls.Add(Box);
-            Box.TextChanged += (s, e) => { if (!_syncing) EditValue = ParseText(Box.Text); };
+            Box.TextChanged += (s, e) => { if (!_syncing) EditValue = OnParseEditValue(ParseText(Box.Text)); };
             Box.Leave += (s, e) => ShowEditValue();
         }
 

@@ -7,10 +7,8 @@ using Proxies;
 using Entities;
 using SystemShared;
 using Common;
-using Entities.Admin.Classes;
 using CustomControls;
 using SystemShared.Authentication;
-using SystemShared.Authentication.Google;
 
 namespace AdminLib.Users.Controls
 {
@@ -238,9 +236,9 @@ namespace AdminLib.Users.Controls
             {
                 if ((this.DataSource as User).MicrosoftTextAccount != null)
                 {
-                    trimEdit1.Text = (this.DataSource as User).MicrosoftTextAccount.AccountId;
-                    trimEdit2.Text = "";
-                    trimEdit3.Text = "";
+                    trimEdit6.Text = (this.DataSource as User).MicrosoftTextAccount.AccountId;
+                    trimEdit4.Text = "";
+                    trimEdit5.Text = "";
                 }
                 textUserInfoLayoutControlGroup.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
                 textTenantIdLayoutControlItem.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Always;

@@ -6,10 +6,8 @@ using System.Windows.Forms;
 using CustomControls;
 using AdminLib.Users.Classes;
 using Entities;
-using Entities.Email;
 using AdminLib.Users.Forms;
 using DevExpress.XtraGrid.Columns;
-using Entities.EventAPI;
 using DevExpress.XtraEditors;
 using Exception = System.Exception;
 using Proxies;
@@ -17,12 +15,6 @@ using Raters.Classes;
 using Entities.Enums;
 using DevExpress.XtraEditors.Controls;
 using AdminLib.Shared;
-using EventEntities;
-using Entities.Lookup;
-using Entities.Quotes;
-using AdminLib.Customers.Classes;
-using Utilities;
-using AdminLib.Customers.Forms;
 
 namespace AdminLib.Users.Controls
 {
@@ -229,7 +221,9 @@ namespace AdminLib.Users.Controls
                 raterSetupAddDeleteGridControl1.SetUserRaters(user);
                 // Index 0 is the default. The two checks below then override it in order, so if
                 // both flags are set, the sent-box choice (index 1) wins over the profile choice
-                // (index 2).
+                // (index 2). The handler is detached meanwhile, so showing the choice leaves the
+                // user's flags as they are.
+                outlookComboBoxEdit.SelectedIndexChanged -= outlookComboBoxEdit_SelectedIndexChanged;
                 outlookComboBoxEdit.SelectedIndex = 0;
 
                 if (user.UseOutlookProfile)
@@ -240,6 +234,8 @@ namespace AdminLib.Users.Controls
                 {
                     outlookComboBoxEdit.SelectedIndex = 1;
                 }
+                outlookComboBoxEdit.SelectedIndexChanged += outlookComboBoxEdit_SelectedIndexChanged;
+                trimEdit2.Enabled = trimEdit3.Enabled = outlookComboBoxEdit.SelectedIndex != 2;
 
                 imagePrintPortTrimEdit.EditValue = user.XanPortOverride;
 

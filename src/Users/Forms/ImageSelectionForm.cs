@@ -8,6 +8,7 @@ using CustomControls;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using Entities;
+using Entities.Enums;
 
 namespace AdminLib.Users.Forms {
     /// <summary>
