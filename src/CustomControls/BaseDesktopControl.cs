@@ -11,7 +11,7 @@ namespace CustomControls
 
         public BaseDesktopControl()
         {
-            toolBar = new Bar(barManager, "Tools");
+            toolBar = new Bar(barManager);
             barManager.Form = this;
         }
     }

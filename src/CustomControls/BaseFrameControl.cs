@@ -26,10 +26,8 @@ namespace CustomControls
 			workAreaScrollableControl = new XtraScrollableControl { Dock = DockStyle.Fill, Name = "workAreaScrollableControl" };
 			Controls.Add(workAreaScrollableControl);
 			barManager = new BarManager();
-			mainToolbar = new Bar(barManager, "Main") { DockStyle = BarDockStyle.Top };
-			statusToolbar = new Bar(barManager, "Status") { DockStyle = BarDockStyle.Bottom };
-			barManager.MainMenu = mainToolbar;
-			barManager.StatusBar = statusToolbar;
+			mainToolbar = new Bar(barManager) { DockStyle = BarDockStyle.Top };
+			statusToolbar = new Bar(barManager) { DockStyle = BarDockStyle.Bottom };
 			saveBarButtonItem = new BarButtonItem { Caption = "Save", Name = "saveBarButtonItem" };
 			barManager.Items.Add(saveBarButtonItem);
 			mainToolbar.AddItem(saveBarButtonItem);

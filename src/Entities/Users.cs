@@ -120,7 +120,6 @@ namespace Entities
     public class UserAuthentication
     {
         public Guid UserUID { get; set; }
-        public DateTime AuthenticatedOn { get; set; }
     }
 
     /// <summary>Entities related to a record, matched by a key.</summary>

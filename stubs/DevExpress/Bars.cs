@@ -31,8 +31,6 @@ namespace DevExpress.XtraBars
             get => _image;
             set { _image = value; _item.Button.Image = value; }
         }
-
-        public Image LargeImage { get => Image; set => Image = value; }
     }
 
     public partial class BarItem : Component
@@ -50,8 +48,6 @@ namespace DevExpress.XtraBars
 
         internal BarManager Manager { get; set; }
         public string Name { get; set; }
-        public int Id { get; set; }
-        public string Hint { get; set; }
         public BarItemImageOptions ImageOptions { get; }
 
         public string Caption
@@ -83,22 +79,12 @@ namespace DevExpress.XtraBars
 
     public partial class BarButtonItem : BarItem { }
     public partial class BarLargeButtonItem : BarButtonItem { }
-    public partial class BarStaticItem : BarItem { }
-
-    public class LinkPersistInfo
-    {
-        public LinkPersistInfo(BarItem item, bool beginGroup = false) { Item = item; BeginGroup = beginGroup; }
-        public BarItem Item { get; }
-        public bool BeginGroup { get; }
-    }
 
     public class OptionsBar
     {
         public bool AllowQuickCustomization { get; set; } = true;
         public bool DrawDragBorder { get; set; } = true;
         public bool UseWholeRow { get; set; }
-        public bool MultiLine { get; set; }
-        public bool DrawSizeGrip { get; set; }
     }
 
     public partial class Bar
@@ -107,12 +93,8 @@ namespace DevExpress.XtraBars
         BarDockStyle _dockStyle = BarDockStyle.Top;
 
         public Bar() { }
-        public Bar(BarManager manager, string name) { BarName = name; manager?.Bars.Add(this); }
+        public Bar(BarManager manager) { manager?.Bars.Add(this); }
 
-        public string BarName { get; set; }
-        public string Text { get; set; }
-        public int DockCol { get; set; }
-        public int DockRow { get; set; }
         public OptionsBar OptionsBar { get; } = new OptionsBar();
 
         public BarDockStyle DockStyle
@@ -133,15 +115,6 @@ namespace DevExpress.XtraBars
         {
             foreach (var item in items) AddItem(item);
         }
-
-        public LinksPersistInfoCollection LinksPersistInfo => new LinksPersistInfoCollection(this);
-    }
-
-    public class LinksPersistInfoCollection
-    {
-        readonly Bar _bar;
-        internal LinksPersistInfoCollection(Bar bar) { _bar = bar; }
-        public void AddRange(LinkPersistInfo[] links) => _bar.AddItems(links.Select(l => l.Item).ToArray());
     }
 
     public class BarsCollection : System.Collections.ObjectModel.Collection<Bar>
@@ -177,9 +150,6 @@ namespace DevExpress.XtraBars
 
         public BarsCollection Bars { get; }
         public BarItemsCollection Items { get; }
-        public Bar MainMenu { get; set; }
-        public Bar StatusBar { get; set; }
-        public int MaxItemId { get; set; }
 
         public Control Form
         {

@@ -2,7 +2,6 @@
 // its Properties.DataSource, each row's DisplayMember shown and its ValueMember kept.
 using System;
 using System.Collections;
-using System.ComponentModel;
 using System.Linq;
 using DevExpress.XtraEditors.Controls;
 
@@ -32,10 +31,7 @@ namespace DevExpress.XtraEditors.Repository
             if (DataSource == null || DataSource == _loaded) return;
             _loaded = DataSource;
             Items.Clear();
-            Items.AddRange(((IEnumerable)DataSource).Cast<object>().Select(r => new CheckedListBoxItem(Member(r, ValueMember), Convert.ToString(Member(r, DisplayMember)))));
+            Items.AddRange(((IEnumerable)DataSource).Cast<object>().Select(r => new CheckedListBoxItem(RepositoryItemLookUpEdit.Member(r, ValueMember), Convert.ToString(RepositoryItemLookUpEdit.Member(r, DisplayMember)))));
         }
-
-        static object Member(object row, string member) =>
-            string.IsNullOrEmpty(member) ? row : TypeDescriptor.GetProperties(row)[member]?.GetValue(row);
     }
 }

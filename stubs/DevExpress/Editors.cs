@@ -293,7 +293,7 @@ namespace DevExpress.XtraEditors
         public void ClosePopup(PopupCloseMode mode = PopupCloseMode.Normal)
         {
             _popupWindow?.Hide();
-            CloseUp?.Invoke(this, new CloseUpEventArgs(EditValue, mode != PopupCloseMode.Cancel, mode));
+            CloseUp?.Invoke(this, new CloseUpEventArgs(mode));
         }
     }
 }
@@ -366,8 +366,7 @@ namespace DevExpress.XtraEditors.Controls
 
     public class EditorButton
     {
-        public EditorButton(ButtonPredefines kind) { Kind = kind; }
-        public ButtonPredefines Kind { get; }
+        public EditorButton(ButtonPredefines kind) { }
     }
 
     public class MaskProperties
@@ -460,15 +459,8 @@ namespace DevExpress.XtraEditors.Controls
 
     public class CloseUpEventArgs : EventArgs
     {
-        public CloseUpEventArgs(object value, bool acceptValue, PopupCloseMode closeMode)
-        {
-            Value = value;
-            AcceptValue = acceptValue;
-            CloseMode = closeMode;
-        }
+        public CloseUpEventArgs(PopupCloseMode closeMode) { CloseMode = closeMode; }
 
-        public object Value { get; set; }
-        public bool AcceptValue { get; set; }
         public PopupCloseMode CloseMode { get; }
     }
 }

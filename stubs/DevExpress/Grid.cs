@@ -108,8 +108,6 @@ namespace DevExpress.XtraGrid.Columns
     {
         public bool FixedWidth { get; set; }
         public bool ShowCaption { get; set; } = true;
-        public bool AllowEdit { get; set; } = true;
-        public bool ReadOnly { get; set; }
     }
 
     public partial class GridColumn
@@ -152,20 +150,6 @@ namespace DevExpress.XtraGrid.Columns
 
 namespace DevExpress.XtraGrid.Views.Base
 {
-    public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
-
-    public class FocusedRowChangedEventArgs : EventArgs
-    {
-        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
-        {
-            PrevFocusedRowHandle = prevFocusedRowHandle;
-            FocusedRowHandle = focusedRowHandle;
-        }
-
-        public int PrevFocusedRowHandle { get; }
-        public int FocusedRowHandle { get; }
-    }
-
     public abstract partial class BaseView : Component, ISupportInitialize
     {
         public GridControl GridControl { get; set; }
@@ -187,7 +171,6 @@ namespace DevExpress.XtraGrid.Views.Base
     {
         public bool EnableAppearanceFocusedCell { get; set; } = true;
         public bool UseIndicatorForSelection { get; set; } = true;
-        public bool MultiSelect { get; set; }
     }
 
     public class OptionsView
@@ -198,15 +181,12 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool ShowColumnHeaders { get; set; } = true;
         public bool ShowIndicator { get; set; } = true;
         public Utils.DefaultBoolean ShowHorizontalLines { get; set; }
-        public Utils.DefaultBoolean ShowVerticalLines { get; set; }
     }
 
     public class OptionsCustomization
     {
         public bool AllowColumnMoving { get; set; } = true;
         public bool AllowGroup { get; set; } = true;
-        public bool AllowFilter { get; set; } = true;
-        public bool AllowSort { get; set; } = true;
     }
 
     /// <summary>A view of rows in columns, with a focused row.</summary>
@@ -216,7 +196,7 @@ namespace DevExpress.XtraGrid.Views.Base
         int _focusedRowHandle = -1;
         bool _populating;
 
-        public event FocusedRowChangedEventHandler FocusedRowChanged;
+        public event EventHandler FocusedRowChanged;
 
         public GridColumnCollection Columns { get; } = new GridColumnCollection();
         public GridColumnSortInfoCollection SortInfo { get; } = new GridColumnSortInfoCollection();
@@ -257,9 +237,8 @@ namespace DevExpress.XtraGrid.Views.Base
         void SetFocus(int handle)
         {
             if (_focusedRowHandle == handle) return;
-            var previous = _focusedRowHandle;
             _focusedRowHandle = handle;
-            FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(previous, handle));
+            FocusedRowChanged?.Invoke(this, EventArgs.Empty);
         }
 
         internal void OnTableCurrentChanged()

@@ -273,8 +273,6 @@ namespace DevExpress.XtraLayout
     {
         LayoutControlGroup _selected;
 
-        public event EventHandler SelectedPageChanged;
-
         public TabbedControlGroup()
         {
             TabPages = Items;
@@ -290,7 +288,6 @@ namespace DevExpress.XtraLayout
                 if (_selected == value) return;
                 _selected = value;
                 Relayout();
-                SelectedPageChanged?.Invoke(this, EventArgs.Empty);
             }
         }
 

@@ -16,15 +16,12 @@ namespace DevExpress.Utils
     {
         public bool UseBackColor { get; set; }
         public bool UseForeColor { get; set; }
-        public bool UseFont { get; set; }
-        public bool UseTextOptions { get; set; }
     }
 
     public class AppearanceObject
     {
         public Color BackColor { get; set; }
         public Color ForeColor { get; set; }
-        public Font Font { get; set; }
         public AppearanceOptions Options { get; } = new AppearanceOptions();
     }
 }
@@ -40,7 +37,6 @@ namespace DevExpress.XtraEditors
         public Utils.AppearanceObject Appearance { get; } = new Utils.AppearanceObject();
         public Utils.AppearanceObject AppearanceFocused { get; } = new Utils.AppearanceObject();
         public Utils.AppearanceObject AppearanceReadOnly { get; } = new Utils.AppearanceObject();
-        public Utils.AppearanceObject AppearanceDisabled { get; } = new Utils.AppearanceObject();
 
         public void BeginInit() { }
         public void EndInit() { }
@@ -52,10 +48,7 @@ namespace DevExpress.XtraEditors
         public Utils.AppearanceObject Appearance { get; } = new Utils.AppearanceObject();
     }
 
-    public partial class SimpleButton : Button
-    {
-        public IStyleController StyleController { get; set; }
-    }
+    public partial class SimpleButton : Button { }
 
     /// <summary>
     /// Shows the DisplayMember of each row of its data source and keeps, as EditValue, the
@@ -113,13 +106,11 @@ namespace DevExpress.XtraEditors.Repository
         public string DisplayMember { get; set; }
         public string ValueMember { get; set; }
         public int DropDownRows { get; set; } = 7;
-        public string NullText { get; set; }
-        public bool ShowHeader { get; set; } = true;
         public LookUpColumnInfoCollection Columns { get; } = new LookUpColumnInfoCollection();
 
         internal List<object> Rows() => (DataSource as IEnumerable)?.Cast<object>().ToList() ?? new List<object>();
 
-        static object Member(object row, string member)
+        internal static object Member(object row, string member)
         {
             if (row == null) return null;
             if (string.IsNullOrEmpty(member)) return row;
@@ -150,7 +141,7 @@ namespace DevExpress.XtraEditors.Repository
             var first = Rows().FirstOrDefault();
             if (first == null) return;
             foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(first))
-                Columns.Add(new LookUpColumnInfo(property.Name, property.DisplayName));
+                Columns.Add(new LookUpColumnInfo(property.Name));
         }
     }
 }
@@ -159,12 +150,9 @@ namespace DevExpress.XtraEditors.Controls
 {
     public class LookUpColumnInfo
     {
-        public LookUpColumnInfo() { }
-        public LookUpColumnInfo(string fieldName, string caption = null) { FieldName = fieldName; Caption = caption ?? fieldName; }
-        public string FieldName { get; set; }
-        public string Caption { get; set; }
+        public LookUpColumnInfo(string fieldName) { FieldName = fieldName; }
+        public string FieldName { get; }
         public bool Visible { get; set; } = true;
-        public int Width { get; set; }
     }
 
     public class LookUpColumnInfoCollection : NotifyingCollection<LookUpColumnInfo> { }
