@@ -12,7 +12,8 @@ namespace Proxies
         public List<RaterSetting> RaterSettings { get; } = new List<RaterSetting>();
         public List<RalsaTiaMasterCoverage> RalsaTiaMasterCoverages { get; } = new List<RalsaTiaMasterCoverage>();
 
-        public RaterSetting GetRaterSettings(string name) => RaterSettings.FirstOrDefault(s => s.Name == name);
+        /// <summary>The stored setting of that name, or a new one with nothing ticked when none is stored.</summary>
+        public RaterSetting GetRaterSettings(string name) => RaterSettings.FirstOrDefault(s => s.Name == name) ?? new RaterSetting { Name = name };
 
         public void SaveRaterSettings(RaterSetting setting)
         {

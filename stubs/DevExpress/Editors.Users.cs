@@ -33,7 +33,7 @@ namespace DevExpress.XtraEditors
                 }
                 return _decoded;
             }
-            set => EditValue = value;
+            set { EditValue = value; Invalidate(); }
         }
 
         protected override void OnEditValueChanged()

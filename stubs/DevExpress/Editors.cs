@@ -61,12 +61,18 @@ namespace DevExpress.XtraEditors
     public partial class TextEdit : BaseEdit
     {
         protected readonly TextBox Box = new TextBox { Dock = DockStyle.Fill };
-        bool _syncing;
+        bool _syncing, _typing;
 
         public TextEdit()
         {
             Controls.Add(Box);
-            Box.TextChanged += (s, e) => { if (!_syncing) EditValue = OnParseEditValue(ParseText(Box.Text)); };
+            Box.TextChanged += (s, e) =>
+            {
+                if (_syncing) return;
+                _typing = true;
+                try { EditValue = OnParseEditValue(ParseText(Box.Text)); }
+                finally { _typing = false; }
+            };
             Box.Leave += (s, e) => ShowEditValue();
         }
 
@@ -85,7 +91,7 @@ namespace DevExpress.XtraEditors
 
         protected override void OnEditValueChanged()
         {
-            if (!Box.Focused) ShowEditValue();
+            if (!_typing) ShowEditValue();
             base.OnEditValueChanged();
         }
 

@@ -240,6 +240,8 @@ namespace AdminLib.Tests
                 bool valid = true;
                 Assert.Equal(new[] { "Please choose user(s)." }, Modal(() => valid = control.ValidateControl()));
                 Assert.False(valid);
+                // With no saved report, the first listed one is chosen.
+                Assert.Equal(first.UID, Common.Methods.DeserializeXMLToObject<ReportDetails>(control.GetDetails()).ReportUID);
             }
         }
 

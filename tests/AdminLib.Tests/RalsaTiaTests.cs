@@ -180,6 +180,28 @@ namespace AdminLib.Tests
                 Assert.False(F<CustomLookUpEdit>(desktop, "collLookUpEdit").Enabled);
                 Assert.True(F<BarItem>(desktop, "editButtonItem").Enabled);
                 Assert.False(F<BarItem>(desktop, "saveButtonItem").Enabled);
+                Click(desktop, "editButtonItem");
+                Assert.All(new[] { "saveButtonItem", "cancelButtonItem" }, item =>
+                    Assert.Equal((BarItemVisibility.Always, true), (F<BarItem>(desktop, item).Visibility, F<BarItem>(desktop, item).Enabled)));
+            }
+        }
+
+        [Fact]
+        public void SaveBeforeAnyFilter_SendsNothingAndClosesEditing()
+        {
+            var data = Setup();
+            var bi = Add(data, "TX", "BI", "BI 1", true);
+            using (var form = new Form())
+            using (var desktop = new RalsaTiaDesktop())
+            {
+                form.Controls.Add(desktop);
+                form.Show();
+                F<TabbedControlGroup>(desktop, "ralsaTiaTabbedGroup").SelectedTabPage = F<LayoutControlGroup>(desktop, "coverageControlGroup");
+                Click(desktop, "editButtonItem");
+                Click(desktop, "saveButtonItem");
+                Assert.True(bi.DefaultValue);
+                Assert.False(F<CustomSimpleButton>(desktop, "filterButton").Enabled);
+                Assert.True(F<BarItem>(desktop, "editButtonItem").Enabled);
             }
         }
 
@@ -229,6 +251,22 @@ namespace AdminLib.Tests
                 Click(desktop, "itcAdminBarLargeButtonItem");
                 var admin = Application.OpenForms.OfType<Raters.Forms.RalsaTiaForm>().Single();
                 admin.Close();
+            }
+        }
+
+        [Fact]
+        public void WithNoStoredSetting_OpensWithNothingTicked_AndTheSettingFormStoresIt()
+        {
+            var data = Setup();
+            data.RaterSettings.Clear();
+            using (var desktop = new RalsaTiaDesktop())
+            {
+                Assert.Equal("", Convert.ToString(F<CustomCheckedComboBox>(desktop, "ratingStateCheckedComboBox").EditValue));
+                Click(desktop, "raterSettingsBarLargeButtonItem");
+                var settings = Application.OpenForms.OfType<RalsaTiaRaterSettingForm>().Single();
+                Field<TrimEdit>(settings, "urlTrimEdit").Text = "http://new";
+                Ok(settings);
+                Assert.Equal("http://new", data.RaterSettings.Single(s => s.Name == "XanaR").Url);
             }
         }
 

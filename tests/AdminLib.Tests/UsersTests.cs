@@ -140,6 +140,26 @@ namespace AdminLib.Tests
             Assert.Null(user.Signature);
         }
 
+        [Fact]
+        public void ImageSelection_ClearTakesTheFrameAwayAndShowsThePicture()
+        {
+            Crop(new User(), ImageField.Photo, new Size(120, 160), (original, modified) =>
+            {
+                original.FindForm().Controls.OfType<SimpleButton>().Single(b => b.Text == "Clear").PerformClick();
+                Assert.Null(modified.Image);
+                for (int i = 0; i < 5; i++) { Application.DoEvents(); Thread.Sleep(20); }
+                using (var shot = new Bitmap(400, 300))
+                using (var g = Graphics.FromImage(shot))
+                {
+                    g.CopyFromScreen(original.PointToScreen(Point.Empty), Point.Empty, shot.Size);
+                    // The picture again, with no yellow node at the frame's corner.
+                    Assert.Equal(Color.FromArgb(200, 100, 0).ToArgb(), shot.GetPixel(200, 100).ToArgb());
+                    Assert.Equal(Color.FromArgb(7, 10, 0).ToArgb(), shot.GetPixel(7, 10).ToArgb());
+                }
+                return "Cancel";
+            });
+        }
+
         // The user editor.
 
         static readonly Guid Bob = Guid.NewGuid(), Carl = Guid.NewGuid(), Gmail = Guid.Parse("85385765-9271-4b4c-ad29-53aaf3709f51"),
@@ -248,6 +268,21 @@ namespace AdminLib.Tests
             F<Control>("LoginTrimEdit").Text = "bob";
             Assert.False(E.ValidateData());
             Assert.Equal("Login already exists.", F<TrimEdit>("LoginTrimEdit").ErrorText);
+        }
+
+        [Fact]
+        public void Editor_ShowsEachLoadedLoginWhileTheLoginBoxHasFocus()
+        {
+            using var e = Editor(new User { UID = Guid.NewGuid(), Login = "alice" });
+            using var form = new Form();
+            form.Controls.Add(e);
+            form.Show();
+            var box = F<Control>("LoginTrimEdit").Controls.OfType<TextBox>().Single();
+            box.Focus();
+            Assert.True(box.Focused);
+            E.DataSource = new User { UID = Guid.NewGuid(), Login = "bob" };
+            Assert.Equal("bob", box.Text);
+            Assert.False(E.ValidateData());
         }
 
         [Fact]
@@ -454,6 +489,7 @@ namespace AdminLib.Tests
                 })));
             Assert.NotNull(user.Photo);
             Assert.NotNull(user.Signature);
+            Assert.Equal(new object[] { user.Photo, user.Signature }, new[] { F<PictureEdit>("userPictureEdit").EditValue, F<PictureEdit>("sigPictureEdit").EditValue });
             Assert.Equal(Always, Shown("signatureRightsControlGroup"));
         }
     }

@@ -320,8 +320,6 @@ namespace AdminLib.RalsaTia.Controls
 			// The editing state is closed even when the coverage tab was not selected and nothing
 			// was saved.
 			coverageControlGroup.Enabled = false;
-			saveButtonItem.Visibility = BarItemVisibility.Never;
-			cancelButtonItem.Visibility = BarItemVisibility.Never;
 			editButtonItem.Visibility = BarItemVisibility.Always;
 		}
 

@@ -216,10 +216,10 @@ namespace AdminLib.RalsaTia.Controls
         public List<string> CodeList { get; set; }
 
         /// <summary>
-        /// Filled by DisplayControlItems with the preselected option UID of each coverage. It must
-        /// be non-null by then.
+        /// Filled by DisplayControlItems with the preselected option UID of each coverage. It starts
+        /// empty, so a Save before any Filter finds nothing changed.
         /// </summary>
-        public DefaultCoverage OrigDefaultCoverage { get; set; }
+        public DefaultCoverage OrigDefaultCoverage { get; set; } = new DefaultCoverage();
 
         public DefaultCoverage NewDefaultCoverage { get; set; }
 

@@ -321,10 +321,11 @@ namespace AdminLib.Users.Controls
         {
             if (!userPictureEdit.Properties.ReadOnly)
             {
-                // The dialog edits the bound User directly. It opens only when the picture editor
-                // is not read-only.
+                // The dialog edits the bound User directly, so the binding reads the picture back
+                // afterwards. It opens only when the picture editor is not read-only.
                 using (var imageForm = new ImageSelectionForm(bindingSource.DataSource as User, ImageField.Photo, Classes.Constants.UserPhotoSize.Width, Classes.Constants.UserPhotoSize.Height))
                     imageForm.ShowDialog();
+                userPictureEdit.DataBindings["EditValue"].ReadValue();
             }
         }
 
@@ -334,6 +335,7 @@ namespace AdminLib.Users.Controls
             {
                 using (var imageForm = new ImageSelectionForm(bindingSource.DataSource as User, ImageField.Signature, Classes.Constants.SignatureSize.Width, Classes.Constants.SignatureSize.Height))
                     imageForm.ShowDialog();
+                sigPictureEdit.DataBindings["EditValue"].ReadValue();
 
                 // The list is rebuilt after the dialog, so the rights group appears as soon as a
                 // signature is set.

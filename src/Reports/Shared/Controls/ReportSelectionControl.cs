@@ -41,12 +41,15 @@ namespace Reports.Shared.Controls
             ShowReports();
         }
 
-        /// <summary>Clears the find box and selects the report with that UID, if listed.</summary>
+        /// <summary>
+        /// Clears the find box and selects the report with that UID, or the first listed report
+        /// when that one is not listed, so the list always holds a selection while it lists reports.
+        /// </summary>
         public void ResetControl(Guid reportUID)
         {
             findTrimEdit.EditValue = null;
             ShowReports();
-            reportListBox.SelectedItem = _reports.FirstOrDefault(r => r.UID == reportUID);
+            reportListBox.SelectedItem = _reports.FirstOrDefault(r => r.UID == reportUID) ?? _reports.FirstOrDefault();
         }
 
         void ShowReports()
