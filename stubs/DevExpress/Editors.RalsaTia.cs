@@ -31,7 +31,7 @@ namespace DevExpress.XtraEditors.Repository
             if (DataSource == null || DataSource == _loaded) return;
             _loaded = DataSource;
             Items.Clear();
-            Items.AddRange(((IEnumerable)DataSource).Cast<object>().Select(r => new CheckedListBoxItem(RepositoryItemLookUpEdit.Member(r, ValueMember), Convert.ToString(RepositoryItemLookUpEdit.Member(r, DisplayMember)))));
+            Items.AddRange(((IEnumerable)DataSource).Cast<object>().Select(r => new CheckedListBoxItem(Member(r, ValueMember), Convert.ToString(Member(r, DisplayMember)))));
         }
     }
 }

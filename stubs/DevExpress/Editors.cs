@@ -309,19 +309,20 @@ namespace DevExpress.XtraEditors.Repository
     /// <summary>The settings of an editor.</summary>
     public partial class RepositoryItem : Component, ISupportInitialize
     {
-        bool _readOnly;
-
         public string Name { get; set; }
         public bool AutoHeight { get; set; } = true;
-
-        public virtual bool ReadOnly
-        {
-            get => _readOnly;
-            set => _readOnly = value;
-        }
+        public virtual bool ReadOnly { get; set; }
 
         public void BeginInit() { }
         public void EndInit() { }
+
+        /// <summary>The named member of a data-source row; the row itself when no member is named.</summary>
+        internal static object Member(object row, string member)
+        {
+            if (row == null) return null;
+            if (string.IsNullOrEmpty(member)) return row;
+            return TypeDescriptor.GetProperties(row)[member]?.GetValue(row);
+        }
     }
 
     public partial class RepositoryItemButtonEdit : RepositoryItem

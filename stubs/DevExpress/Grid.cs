@@ -205,8 +205,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public OptionsView OptionsView { get; } = new OptionsView();
         public OptionsCustomization OptionsCustomization { get; } = new OptionsCustomization();
 
-        public int RowCount => _rows.Count;
-
         public int FocusedRowHandle
         {
             get => _focusedRowHandle;
@@ -227,12 +225,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public object GetRow(int rowHandle) => rowHandle >= 0 && rowHandle < _rows.Count ? _rows[rowHandle] : null;
 
         public object GetFocusedRow() => GetRow(_focusedRowHandle);
-
-        public object GetRowCellValue(int rowHandle, string fieldName)
-        {
-            var row = GetRow(rowHandle);
-            return row == null ? null : TypeDescriptor.GetProperties(row)[fieldName]?.GetValue(row);
-        }
 
         void SetFocus(int handle)
         {
@@ -256,7 +248,7 @@ namespace DevExpress.XtraGrid.Views.Base
             IOrderedEnumerable<object> sorted = null;
             foreach (var info in SortInfo.Where(i => i.SortOrder != ColumnSortOrder.None))
             {
-                Func<object, object> key = r => TypeDescriptor.GetProperties(r)[info.Column.FieldName]?.GetValue(r);
+                Func<object, object> key = r => RepositoryItem.Member(r, info.Column.FieldName);
                 bool ascending = info.SortOrder == ColumnSortOrder.Ascending;
                 sorted = sorted == null
                     ? (ascending ? rows.OrderBy(key, Comparer<object>.Default) : rows.OrderByDescending(key, Comparer<object>.Default))
@@ -281,7 +273,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 foreach (var row in _rows)
                     table.Rows.Add(columns.Select(c =>
                     {
-                        var value = TypeDescriptor.GetProperties(row)[c.FieldName]?.GetValue(row);
+                        var value = RepositoryItem.Member(row, c.FieldName);
                         return c.ColumnEdit == null ? value : c.ColumnEdit.GetGridValue(value);
                     }).ToArray());
             }

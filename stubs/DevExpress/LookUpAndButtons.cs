@@ -110,13 +110,6 @@ namespace DevExpress.XtraEditors.Repository
 
         internal List<object> Rows() => (DataSource as IEnumerable)?.Cast<object>().ToList() ?? new List<object>();
 
-        internal static object Member(object row, string member)
-        {
-            if (row == null) return null;
-            if (string.IsNullOrEmpty(member)) return row;
-            return TypeDescriptor.GetProperties(row)[member]?.GetValue(row);
-        }
-
         internal object ValueOf(object row) => Member(row, ValueMember);
         internal object DisplayOf(object row) => Member(row, DisplayMember);
 

@@ -23,9 +23,6 @@ namespace DevExpress.Utils.Menu
 		public string Caption { get; set; }
 		public object Tag { get; set; }
 		public DXMenuItemCollection Collection { get; internal set; }
-
-		/// <summary>Raises Click, as choosing the item does.</summary>
-		public void GenerateClickEvent() => Click?.Invoke(this, EventArgs.Empty);
 	}
 
 	public class DXMenuItemCollection : Collection<DXMenuItem>

@@ -39,14 +39,21 @@ namespace AdminLib.Tests
 
         static void Click(RalsaTiaDesktop desktop, string item) => F<BarItem>(desktop, item).PerformClick();
 
-        /// <summary>Shows the desktop, opens its coverage tab for editing, chooses the line and state and filters.</summary>
-        static RalsaTiaDesktop Filtered(Form form, string line, string state)
+        /// <summary>Shows the desktop and opens its coverage tab for editing.</summary>
+        static RalsaTiaDesktop Editing(Form form)
         {
             var desktop = new RalsaTiaDesktop();
             form.Controls.Add(desktop);
             form.Show();
             F<TabbedControlGroup>(desktop, "ralsaTiaTabbedGroup").SelectedTabPage = F<LayoutControlGroup>(desktop, "coverageControlGroup");
             Click(desktop, "editButtonItem");
+            return desktop;
+        }
+
+        /// <summary>Opens the coverage tab for editing, chooses the line and state and filters.</summary>
+        static RalsaTiaDesktop Filtered(Form form, string line, string state)
+        {
+            var desktop = Editing(form);
             F<CustomLookUpEdit>(desktop, "selectedLOBLookUpEdit").EditValue = line;
             F<CustomLookUpEdit>(desktop, "selectedStateLookUpEdit").EditValue = state;
             F<CustomSimpleButton>(desktop, "filterButton").PerformClick();
@@ -192,12 +199,8 @@ namespace AdminLib.Tests
             var data = Setup();
             var bi = Add(data, "TX", "BI", "BI 1", true);
             using (var form = new Form())
-            using (var desktop = new RalsaTiaDesktop())
             {
-                form.Controls.Add(desktop);
-                form.Show();
-                F<TabbedControlGroup>(desktop, "ralsaTiaTabbedGroup").SelectedTabPage = F<LayoutControlGroup>(desktop, "coverageControlGroup");
-                Click(desktop, "editButtonItem");
+                var desktop = Editing(form);
                 Click(desktop, "saveButtonItem");
                 Assert.True(bi.DefaultValue);
                 Assert.False(F<CustomSimpleButton>(desktop, "filterButton").Enabled);

@@ -7,6 +7,7 @@ using AdminLib.Stamps.Controls;
 using CustomControls;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraBars;
+using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraRichEdit.Menu;
 using Entities;
@@ -28,6 +29,9 @@ namespace AdminLib.Tests
 		}
 
 		static string[] Texts(ToolStripItemCollection items) => items.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
+
+		/// <summary>Raises the item's Click, as choosing it in the shown menu does.</summary>
+		static void Choose(DXMenuItem item) => Field<EventHandler>(item, "Click")(item, EventArgs.Empty);
 
 		[Fact]
 		public void PopulateStamps_NoteAndAppointmentMenus()
@@ -68,7 +72,7 @@ namespace AdminLib.Tests
 			Methods.AddStampMenuItems(anchor, "TASK", (s, e) => clicked = s);
 
 			Assert.Equal(new[] { "Insert", "Call back", "Send quote" }, menu.Items.Select(i => i.Caption));
-			menu.Items[2].GenerateClickEvent();
+			Choose(menu.Items[2]);
 			Assert.Same(menu.Items[2], clicked);
 		}
 
@@ -105,7 +109,7 @@ namespace AdminLib.Tests
 			Assert.Equal(new[] { "Letters", "Forms" }, groups.Select(g => g.Caption));
 			Assert.Equal(new[] { "Cancel", "Renewal", "Welcome" }, groups[0].Items.Select(i => i.Caption));
 			Assert.Same(templates[3], groups[0].Items[0].Tag);
-			groups[1].Items[0].GenerateClickEvent();
+			Choose(groups[1].Items[0]);
 			Assert.Same(groups[1].Items[0], clicked);
 
 			var popup = new DXPopupMenu();
@@ -167,8 +171,9 @@ namespace AdminLib.Tests
 			{
 				grid.DataSource = data.GetStamps();
 				var view = Field<GridView>(grid, "gridView");
-				Assert.Equal(new object[] { "Alpha", "Mid", "Zed" }, Enumerable.Range(0, view.RowCount).Select(r => view.GetRowCellValue(r, "Description")));
-				Assert.Equal("Task", view.GetRowCellValue(0, "SectionDescription"));
+				var rows = grid.Controls.OfType<GridControl>().Single().Controls.OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>();
+				Assert.Equal(new object[] { "Alpha", "Mid", "Zed" }, rows.Select(r => r.Cells[0].Value));
+				Assert.Equal("Task", rows.First().Cells[1].Value);
 
 				view.FocusedRowHandle = 2;
 				Assert.Equal("Zed", grid.Selected().Description);
