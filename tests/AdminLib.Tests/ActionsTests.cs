@@ -170,6 +170,8 @@ namespace AdminLib.Tests
                 Assert.False(users.Enabled);
                 Assert.Equal(new[] { Carl }, control.SelectedUserUids);
                 Assert.Empty(control.SelectedUserItems);
+                control.SetUp(new List<Item> { new Item("Amy", Alice) }, 4);
+                Assert.Equal(new[] { Alice }, control.SelectedUserUids);
             }
 
             using (var control = new AssignedUserControl())

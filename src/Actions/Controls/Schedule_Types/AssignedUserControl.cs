@@ -161,6 +161,8 @@ namespace AdminLib.Actions.Controls.Schedule_Types
 
             if (userItems != null && userItems.Any())
             {
+                // A repeated call replaces the earlier list.
+                customCheckedComboBox1.Properties.Items.Clear();
                 foreach (var user in userItems.OrderBy(u => u.Description))
                     customCheckedComboBox1.Properties.Items.Add((Guid)user.Value, user.Description);
                 
