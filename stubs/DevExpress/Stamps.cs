@@ -50,9 +50,12 @@ namespace DevExpress.XtraRichEdit.Menu
 namespace DevExpress.XtraRichEdit
 {
 	/// <summary>A plain-text document that gives itself as RTF.</summary>
-	public partial class RichEditDocumentServer
+	public partial class RichEditDocumentServer : IDisposable
 	{
 		public string Text { get; set; }
+
+		/// <summary>The stand-in holds nothing that needs releasing.</summary>
+		public void Dispose() { }
 
 		/// <summary>The text as RTF: \, { and } escaped, line breaks as \par, other than ASCII as \uN?.</summary>
 		public string RtfText

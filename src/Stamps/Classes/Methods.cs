@@ -199,6 +199,7 @@ namespace AdminLib.Stamps.Classes
                         RichEditDocumentServer server = new RichEditDocumentServer();
                         server.Text = stamp.Text;
                         stamp.RTF = server.RtfText;
+                        server.Dispose();
                         ProxyManager.ThinDataServiceProxy.SaveStamp(stamp);
                     }
                 }
