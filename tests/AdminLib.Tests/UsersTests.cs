@@ -462,6 +462,7 @@ namespace AdminLib.Tests
                     Assert.Equal(new[] { "Homeowners", "Umbrella", "Texas" }, Rows("defaultLOBLookUpEdit").Concat(Rows("defaultStateLookUpEdit")).Select(r => r.ToString()));
                     Assert.Equal(new[] { "Amy", "Zed" }, Rows("ralsaTiaCustomLookUpEdit").Cast<RaterUser>().Select(u => u.Name));
                     Assert.Equal(Always, Shown("ralsaTiaControlGroup10"));
+                    Click("eulaCustomSimpleButton");
                     F<BaseEdit>("ralsaTiaCustomLookUpEdit").EditValue = "u2";
                     Click("eulaCustomSimpleButton");
                     var form = Application.OpenForms.OfType<RalsaTiaForm>().Single();

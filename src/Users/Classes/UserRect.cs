@@ -150,6 +150,7 @@ namespace AdminLib.Users.Classes {
             _mouseIsClick = false;
 
             // Displaying the frame.
+            _pen?.Dispose();
             _pen = new Pen(_penColor) {
                 DashStyle = DashStyle.DashDotDot
             };
@@ -201,8 +202,9 @@ namespace AdminLib.Users.Classes {
         /// This method release resources for this class instance.
         /// </summary>
         public void Dispose() {
-            // Only unsubscribes. The null check covers an instance whose SetPictureBox was never
-            // called.
+            // Unsubscribes and frees the pen. The null check covers an instance whose SetPictureBox
+            // was never called.
+            _pen?.Dispose();
             if (_originalPictureEdit != null) {
                 _originalPictureEdit.MouseDown -= _originalPictureEdit_MouseDown;
                 _originalPictureEdit.MouseUp -= _originalPictureEdit_MouseUp;

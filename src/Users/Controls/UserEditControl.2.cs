@@ -199,6 +199,9 @@ namespace AdminLib.Users.Controls
 
         private void eulaCustomSimpleButton_Click(object sender, EventArgs e)
         {
+            // With no rater user chosen there is no agreement to show.
+            if (ralsaTiaCustomLookUpEdit.EditValue == null)
+                return;
             new Raters.Forms.RalsaTiaForm(ralsaTiaCustomLookUpEdit.EditValue.ToString()).Show();
         }
 

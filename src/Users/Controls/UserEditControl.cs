@@ -261,14 +261,14 @@ namespace AdminLib.Users.Controls
                 // Guid.Parse throws on text that is not a GUID. The host is compared by its id to
                 // decide which stored account fills the fields, and the return-email and password
                 // boxes are blanked in that case.
-                if (user.GmailEmailAccount != null && emailHostLookUpEdit.EditValue != null && Guid.Parse( emailHostLookUpEdit.EditValue.ToString()) == Guid.Parse("85385765-9271-4b4c-ad29-53aaf3709f51"))
+                if (user.GmailEmailAccount != null && emailHostLookUpEdit.EditValue != null && !string.IsNullOrEmpty(emailHostLookUpEdit.EditValue.ToString()) && Guid.Parse( emailHostLookUpEdit.EditValue.ToString()) == Guid.Parse("85385765-9271-4b4c-ad29-53aaf3709f51"))
                 {
                     trimEdit1.Text = user.GmailEmailAccount.AccountId;
                     trimEdit2.Text = "";
                     trimEdit3.Text = "";
                 }
                 else
-                if (user.MicrosoftEmailAccount != null && emailHostLookUpEdit.EditValue != null && Guid.Parse(emailHostLookUpEdit.EditValue.ToString()) == Guid.Parse("C5F3F5FA-D740-401C-A084-4473224D7CD0"))
+                if (user.MicrosoftEmailAccount != null && emailHostLookUpEdit.EditValue != null && !string.IsNullOrEmpty(emailHostLookUpEdit.EditValue.ToString()) && Guid.Parse(emailHostLookUpEdit.EditValue.ToString()) == Guid.Parse("C5F3F5FA-D740-401C-A084-4473224D7CD0"))
                 {
                     trimEdit1.Text = user.MicrosoftEmailAccount.AccountId;
                     trimEdit2.Text = "";
@@ -286,7 +286,7 @@ namespace AdminLib.Users.Controls
                     trimEdit5.Text = "";
                 }
                 else
-                if (user.MicrosoftTextAccount != null && textHostLookUpEdit.EditValue !=null && Guid.Parse(textHostLookUpEdit.EditValue.ToString()) == Guid.Parse("C5F3F5FA-D740-401C-A084-4473224D7CD0"))
+                if (user.MicrosoftTextAccount != null && textHostLookUpEdit.EditValue !=null && !string.IsNullOrEmpty(textHostLookUpEdit.EditValue.ToString()) && Guid.Parse(textHostLookUpEdit.EditValue.ToString()) == Guid.Parse("C5F3F5FA-D740-401C-A084-4473224D7CD0"))
                 {
                     trimEdit6.Text = user.MicrosoftTextAccount.AccountId;
                     trimEdit4.Text = "";
