@@ -33,7 +33,7 @@ namespace AdminLib.Actions.Controls.Schedule_Types
                 for (int i = 0; i < customCheckedComboBox1.Properties.Items.Count; i++)
                 {
                     if (customCheckedComboBox1.Properties.Items[i].CheckState == CheckState.Checked)
-                        uids.Add((Guid)((ListBoxItem)customCheckedComboBox1.Properties.Items[i]).Value);
+                        uids.Add((Guid)customCheckedComboBox1.Properties.Items[i].Value);
                 }
                 return uids;
             }
@@ -52,7 +52,7 @@ namespace AdminLib.Actions.Controls.Schedule_Types
                     {
                         if (customCheckedComboBox1.Properties.Items[i].CheckState == CheckState.Checked)
                         {
-                            var user = new Item(customCheckedComboBox1.Properties.Items[i].Description, (Guid)((ListBoxItem)customCheckedComboBox1.Properties.Items[i]).Value);
+                            var user = new Item(customCheckedComboBox1.Properties.Items[i].Description, (Guid)customCheckedComboBox1.Properties.Items[i].Value);
                             users.Add(user);
                         }
                     }
@@ -104,7 +104,7 @@ namespace AdminLib.Actions.Controls.Schedule_Types
             {
                 for (int i = 0; i < customCheckedComboBox1.Properties.Items.Count; i++)
                 {
-                    if ((Guid)((ListBoxItem)customCheckedComboBox1.Properties.Items[i]).Value == defaultUserUID)
+                    if ((Guid)customCheckedComboBox1.Properties.Items[i].Value == defaultUserUID)
                         customCheckedComboBox1.Properties.Items[i].CheckState = CheckState.Checked;
                 }
             }
@@ -116,7 +116,7 @@ namespace AdminLib.Actions.Controls.Schedule_Types
             {
                 for (int i = 0; i < customCheckedComboBox1.Properties.Items.Count; i++)
                 {
-                    if ((Guid)((ListBoxItem)customCheckedComboBox1.Properties.Items[i]).Value == userUid)
+                    if ((Guid)customCheckedComboBox1.Properties.Items[i].Value == userUid)
                         customCheckedComboBox1.Properties.Items[i].CheckState = CheckState.Checked;
                 }
             }
@@ -187,7 +187,7 @@ namespace AdminLib.Actions.Controls.Schedule_Types
             {
                 for (int i = 0; i < customCheckedComboBox1.Properties.Items.Count; i++)
                 {
-                    if ((Guid)((ListBoxItem)customCheckedComboBox1.Properties.Items[i]).Value == userGuid)
+                    if ((Guid)customCheckedComboBox1.Properties.Items[i].Value == userGuid)
                         customCheckedComboBox1.Properties.Items[i].CheckState = CheckState.Checked;
                 }
             }
@@ -216,7 +216,7 @@ namespace AdminLib.Actions.Controls.Schedule_Types
             for (int i = 0; i < customCheckedComboBox1.Properties.Items.Count; i++)
             {
                 if (customCheckedComboBox1.Properties.Items[i].CheckState == CheckState.Checked)
-                    details.SpecificUsers.Add((Guid)((ListBoxItem)customCheckedComboBox1.Properties.Items[i]).Value);
+                    details.SpecificUsers.Add((Guid)customCheckedComboBox1.Properties.Items[i].Value);
             }
 
             // The role options are told apart by the text of the selected entry, not its position.
@@ -289,7 +289,7 @@ namespace AdminLib.Actions.Controls.Schedule_Types
         {
             for (int i = 0; i < customCheckedComboBox1.Properties.Items.Count; i++)
             {
-                if ((Guid)((ListBoxItem)customCheckedComboBox1.Properties.Items[i]).Value == userUID)
+                if ((Guid)customCheckedComboBox1.Properties.Items[i].Value == userUID)
                     customCheckedComboBox1.Properties.Items[i].CheckState = CheckState.Checked;
             }
         }
@@ -298,7 +298,7 @@ namespace AdminLib.Actions.Controls.Schedule_Types
         {
             for (int i = customCheckedComboBox1.Properties.Items.Count - 1; i >= 0; i--)
             {
-                if (!usersToRemain.Contains((Guid)((ListBoxItem)customCheckedComboBox1.Properties.Items[i]).Value))
+                if (!usersToRemain.Contains((Guid)customCheckedComboBox1.Properties.Items[i].Value))
                     customCheckedComboBox1.Properties.Items.RemoveAt(i);
             }
         }
@@ -367,14 +367,14 @@ namespace AdminLib.Actions.Controls.Schedule_Types
                 var list = sender as CheckedListBoxControl;
                 // Items are collected first and unchecked afterwards because unchecking changes
                 // CheckedIndices while it is being enumerated.
-                var measuresToQuit = new List<CheckedListBoxItem>();
+                var itemsToUncheck = new List<CheckedListBoxItem>();
                 foreach (int i in list.CheckedIndices)
                 {
                     if (i != e.Index)
-                        measuresToQuit.Add(list.Items[i]);
+                        itemsToUncheck.Add(list.Items[i]);
                 }
 
-                foreach (var item in measuresToQuit)
+                foreach (var item in itemsToUncheck)
                 {
                     item.CheckState = CheckState.Unchecked;
                 }

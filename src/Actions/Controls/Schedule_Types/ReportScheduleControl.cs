@@ -40,28 +40,28 @@ namespace AdminLib.Actions.Controls.Schedule_Types
 		/// </summary>
 		public void SetUpControl(string details, Guid? headerUID = null)
 		{
-			ReportDetails details2 = new ReportDetails();
+			ReportDetails reportDetails = new ReportDetails();
 			if (!string.IsNullOrEmpty(details))
 			{
-				details2 = Common.Methods.DeserializeXMLToObject<ReportDetails>(details);
+				reportDetails = Common.Methods.DeserializeXMLToObject<ReportDetails>(details);
 			}
 
-			_details = details2;
+			_details = reportDetails;
 
 			// Users are set up before the report list so both show the same loaded details.
-			assignedUserControl1.SetUp(details2.UserDetails, true, true);
+			assignedUserControl1.SetUp(reportDetails.UserDetails, true, true);
 			reportSelectionControl1.SetUpControl(true, false);
 			// The saved report is selected here and again in ControlShown.
-			reportSelectionControl1.ResetControl(details2.ReportUID);
+			reportSelectionControl1.ResetControl(reportDetails.ReportUID);
 		}
 
 		public string GetDetails()
 		{
-			ReportDetails details2 = new ReportDetails();
+			ReportDetails details = new ReportDetails();
 			// Assumes a report is selected; SelectedReport is read without a null check.
-			details2.ReportUID = reportSelectionControl1.SelectedReport.UID;
-			details2.UserDetails = assignedUserControl1.GetDetails();
-			return Common.Methods.SerializeObjectToXML(details2);
+			details.ReportUID = reportSelectionControl1.SelectedReport.UID;
+			details.UserDetails = assignedUserControl1.GetDetails();
+			return Common.Methods.SerializeObjectToXML(details);
 		}
 
 		/// <summary>

@@ -27,22 +27,17 @@ namespace AdminLib.Actions.Controls.Schedule_Types
 		/// </summary>
 		public void SetUpControl(string details, Guid? headerUID = null) 
 		{
-			SpecificTimeDetails detail2 = new SpecificTimeDetails();
+			SpecificTimeDetails timeDetails = new SpecificTimeDetails();
 			if (!string.IsNullOrEmpty(details))
 			{
-				detail2 = Common.Methods.DeserializeXMLToObject<SpecificTimeDetails>(details);
+				timeDetails = Common.Methods.DeserializeXMLToObject<SpecificTimeDetails>(details);
 			}
-			timeDetailsControl1.SetUpControl(detail2);    
+			timeDetailsControl1.SetUpControl(timeDetails);
 		}
 
 		public string GetDetails()
 		{
-			SpecificTimeDetails detail2 = new SpecificTimeDetails();
-			// The new object is replaced at once by the inner control's result; only that result
-			// is serialized.
-			detail2 = timeDetailsControl1.GetDetails();
-
-			return Common.Methods.SerializeObjectToXML(detail2);
+			return Common.Methods.SerializeObjectToXML(timeDetailsControl1.GetDetails());
 		}
 
 		/// <summary>
