@@ -59,8 +59,8 @@ namespace AdminLib.RalsaTia.Controls
 				{ "COMP", compBindingSource },
 				{ "RREIM", rreimBindingSource },
 				{ "TL", tlBindingSource },
-                                { "GAP", gapBindingSource },
-                                { "FG", fgBindingSource },
+				{ "GAP", gapBindingSource },
+				{ "FG", fgBindingSource },
 				//New for XR Ded
 				{ "LCOL", lcolBindingSource },
 				{ "PIPDED", pipdedBindingSource },
@@ -73,7 +73,7 @@ namespace AdminLib.RalsaTia.Controls
 		{
 			return new Dictionary<string, LookUpEdit>()
 			{
-				{ "BI",biLookUpEdit },
+				{ "BI", biLookUpEdit },
 				{ "PD", pdLookUpEdit },
 				{ "UM", umLookUpEdit },
 				{ "ADB", adbLookUpEdit },
@@ -221,7 +221,7 @@ namespace AdminLib.RalsaTia.Controls
 						DisplayControlItems(personalAutoPolicyGroup, "AUTOP", stateSelectedState);
 						DisplayControlItems(personalAutoVehicleGroup, "AUTOP", stateSelectedState);
 					}
-				};
+				}
 			}
 		}
 
@@ -230,7 +230,7 @@ namespace AdminLib.RalsaTia.Controls
 			Filter();
 		}
 
-		private void barButtonItem3_ItemClick(object sender, ItemClickEventArgs e)
+		private void saveButtonItem_ItemClick(object sender, ItemClickEventArgs e)
 		{
 			ToggleControlsForEdit(false);
 
@@ -244,7 +244,7 @@ namespace AdminLib.RalsaTia.Controls
 			// defaults.
 			NewDefaultCoverage = new DefaultCoverage();
 
-			var DefaultCoverageDict = CreateDefaultCoverageDict();
+			var defaultCoverageDict = CreateDefaultCoverageDict();
 
 			if (ralsaTiaTabbedGroup.SelectedTabPage.Name == "coverageControlGroup")
 			{
@@ -269,7 +269,7 @@ namespace AdminLib.RalsaTia.Controls
 									// Tag must equal a key of the coverage dictionary. For an
 									// unknown tag, origColName is null and the indexer write below
 									// receives a null column name.
-									var origColName = DefaultCoverageDict.Where(b => b.Key == itemTag).Select(b => b.Value).FirstOrDefault()?.ToUpper();
+									var origColName = defaultCoverageDict.Where(b => b.Key == itemTag).Select(b => b.Value).FirstOrDefault()?.ToUpper();
 
 									var val = (childItem.Control as LookUpEdit)?.EditValue;
 
@@ -292,7 +292,7 @@ namespace AdminLib.RalsaTia.Controls
 				// Compares every known column, not only the visible ones, so a coverage that was
 				// hidden or cleared still counts as changed whenever its new value differs from
 				// the original.
-				foreach (var coveragePair in DefaultCoverageDict)
+				foreach (var coveragePair in defaultCoverageDict)
 				{
 					var col = coveragePair.Value.ToUpper();
 					// Both casts assume every column in the dictionary exists on DefaultCoverage
@@ -323,7 +323,7 @@ namespace AdminLib.RalsaTia.Controls
 			editButtonItem.Visibility = BarItemVisibility.Always;
 		}
 
-		private void barButtonItem6_ItemClick(object sender, ItemClickEventArgs e)
+		private void editButtonItem_ItemClick(object sender, ItemClickEventArgs e)
 		{
 			ToggleControlsForEdit(true);
 			if (ralsaTiaTabbedGroup.SelectedTabPage.Name == "coverageControlGroup")

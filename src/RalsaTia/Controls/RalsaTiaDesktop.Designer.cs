@@ -94,8 +94,8 @@ namespace AdminLib.RalsaTia.Controls
             this.telneniaUseOnlyButtonItem = new BarButtonItem { Caption = "Internal Use Only:", Visibility = BarItemVisibility.Never };
             this.itcAdminBarLargeButtonItem = new BarLargeButtonItem { Caption = "Rater Admin" };
             this.toolBar.AddItems(new BarItem[] { this.editButtonItem, this.saveButtonItem, this.cancelButtonItem, this.raterSettingsBarLargeButtonItem, this.coverageBarLargeButtonItem, this.cssBarLargeButtonItem, this.telneniaUseOnlyButtonItem, this.itcAdminBarLargeButtonItem });
-            this.editButtonItem.ItemClick += this.barButtonItem6_ItemClick;
-            this.saveButtonItem.ItemClick += this.barButtonItem3_ItemClick;
+            this.editButtonItem.ItemClick += this.editButtonItem_ItemClick;
+            this.saveButtonItem.ItemClick += this.saveButtonItem_ItemClick;
             this.cancelButtonItem.ItemClick += this.cancelButtonItem_ItemClick;
             this.raterSettingsBarLargeButtonItem.ItemClick += this.raterSettingsBarLargeButtonItem_ItemClick;
             this.coverageBarLargeButtonItem.ItemClick += this.coverageBarLargeButtonItem_ItemClick;

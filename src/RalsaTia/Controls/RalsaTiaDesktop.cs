@@ -430,7 +430,7 @@ namespace AdminLib.RalsaTia.Controls
         {
             group.Visibility = LayoutVisibility.Always;
             var currBindingSources = CreateBindingSourceDict();
-            var currLOBs = CreateLookUpEditDict();
+            var currLookUpEdits = CreateLookUpEditDict();
             var currDefaultCovs = CreateDefaultCoverageDict();
             foreach (LayoutControlItem item in group.Items)
             {
@@ -452,7 +452,7 @@ namespace AdminLib.RalsaTia.Controls
                     if (bs == null) continue;
                     var list = ProxyManager.ThinDataServiceProxy.GetRalsaTiaMasterCoveragesList(al3Line, stateAbb, tag);
                     bs.DataSource = list;
-                    var lookUpEdit = currLOBs.Where(a => a.Key == tag).Select(a => a.Value).FirstOrDefault();
+                    var lookUpEdit = currLookUpEdits.Where(a => a.Key == tag).Select(a => a.Value).FirstOrDefault();
                     // The key is upper-cased before it indexes OrigDefaultCoverage. It is null
                     // when the code has no entry in the default coverage dictionary.
                     var tagKey = currDefaultCovs.Where(b => b.Key == tag).Select(b => b.Value).FirstOrDefault()?.ToUpper();
