@@ -23,38 +23,37 @@ namespace AdminLib.Stamps.Classes
                 // The NOTE menu also offers task and email stamps, each under its own submenu.
                 case "NOTE":
 
-                    ToolStripMenuItem[] _subItems;
-                    _subItems = new ToolStripMenuItem[3];
+                    ToolStripMenuItem[] subItems = new ToolStripMenuItem[3];
 
-                    ToolStripMenuItem _noteItem = new ToolStripMenuItem();
-                    _noteItem.Name = "Note";
-                    _noteItem.Text = "Notes";
-                    AddStampMenuItems(_noteItem, "NOTE", itemClickEvent);
-                    _subItems[0] = _noteItem;
+                    ToolStripMenuItem noteItem = new ToolStripMenuItem();
+                    noteItem.Name = "Note";
+                    noteItem.Text = "Notes";
+                    AddStampMenuItems(noteItem, "NOTE", itemClickEvent);
+                    subItems[0] = noteItem;
 
-                    ToolStripMenuItem _taskItem = new ToolStripMenuItem();
-                    _taskItem.Name = "Task";
-                    _taskItem.Text = "Tasks";
-                    AddStampMenuItems(_taskItem, "TASK", itemClickEvent);
-                    _subItems[1] = _taskItem;
+                    ToolStripMenuItem taskItem = new ToolStripMenuItem();
+                    taskItem.Name = "Task";
+                    taskItem.Text = "Tasks";
+                    AddStampMenuItems(taskItem, "TASK", itemClickEvent);
+                    subItems[1] = taskItem;
 
-                    ToolStripMenuItem _emailItem = new ToolStripMenuItem();
-                    _emailItem.Name = "Email";
-                    _emailItem.Text = "Emails";
-                    AddStampMenuItems(_emailItem, "EMAIL", itemClickEvent);
-                    _subItems[2] = _emailItem;
+                    ToolStripMenuItem emailItem = new ToolStripMenuItem();
+                    emailItem.Name = "Email";
+                    emailItem.Text = "Emails";
+                    AddStampMenuItems(emailItem, "EMAIL", itemClickEvent);
+                    subItems[2] = emailItem;
 
-                    menuItem.DropDownItems.AddRange(_subItems);
+                    menuItem.DropDownItems.AddRange(subItems);
 
                     break;
 
                 case "APPT":
 
-                    ToolStripMenuItem _apptItem = new ToolStripMenuItem();
-                    _apptItem.Name = "Appointment";
-                    _apptItem.Text = "Appointments";
-                    AddStampMenuItems(_apptItem, "APPT", itemClickEvent);
-                    menuItem.DropDownItems.Add(_apptItem);
+                    ToolStripMenuItem apptItem = new ToolStripMenuItem();
+                    apptItem.Name = "Appointment";
+                    apptItem.Text = "Appointments";
+                    AddStampMenuItems(apptItem, "APPT", itemClickEvent);
+                    menuItem.DropDownItems.Add(apptItem);
 
                     break;
             }
@@ -112,17 +111,17 @@ namespace AdminLib.Stamps.Classes
         /// </summary>
         public static void PopulateStamps(RichEditPopupMenu menu, List<string> sections, List<MergeTemplateView> templates, System.EventHandler itemClickEvent)
         {
-            DXSubMenuItem insertMenu = new DXSubMenuItem();
-            insertMenu.Caption = "Stamps";
-            AddStampMenuItems(insertMenu, sections, templates, itemClickEvent);
-            if (insertMenu.Items.Count > 0)
-                ((DXSubMenuItem)menu).Items.Add(insertMenu);
+            DXSubMenuItem stampsMenu = new DXSubMenuItem();
+            stampsMenu.Caption = "Stamps";
+            AddStampMenuItems(stampsMenu, sections, templates, itemClickEvent);
+            if (stampsMenu.Items.Count > 0)
+                menu.Items.Add(stampsMenu);
 
-            DXSubMenuItem insertMenu2 = new DXSubMenuItem();
-            insertMenu2.Caption = "Templates";
-            AddStampMenuItems(insertMenu2, sections, templates, itemClickEvent);
-            if (insertMenu2.Items.Count > 0)
-                ((DXSubMenuItem)menu).Items.Add(insertMenu2);
+            DXSubMenuItem templatesMenu = new DXSubMenuItem();
+            templatesMenu.Caption = "Templates";
+            AddStampMenuItems(templatesMenu, sections, templates, itemClickEvent);
+            if (templatesMenu.Items.Count > 0)
+                menu.Items.Add(templatesMenu);
         }
 
         /// <summary>
@@ -131,22 +130,22 @@ namespace AdminLib.Stamps.Classes
         /// </summary>
         public static void PopulateStamps(DXPopupMenu menu, List<string> sections, List<MergeTemplateView> templates, System.EventHandler itemClickEvent)
         {
-            if (!((DXSubMenuItem)menu).Items.Where(i => i.Caption == "Stamps").Any())
+            if (!menu.Items.Where(i => i.Caption == "Stamps").Any())
             {
-                DXSubMenuItem insertMenu = new DXSubMenuItem();
-                insertMenu.Caption = "Stamps";
-                AddStampMenuItems(insertMenu, sections, templates, itemClickEvent);
-                if (insertMenu.Items.Count > 0)
-                    ((DXSubMenuItem)menu).Items.Add(insertMenu);
+                DXSubMenuItem stampsMenu = new DXSubMenuItem();
+                stampsMenu.Caption = "Stamps";
+                AddStampMenuItems(stampsMenu, sections, templates, itemClickEvent);
+                if (stampsMenu.Items.Count > 0)
+                    menu.Items.Add(stampsMenu);
             }
 
-            if (!((DXSubMenuItem)menu).Items.Where(i => i.Caption == "Templates").Any())
+            if (!menu.Items.Where(i => i.Caption == "Templates").Any())
             {
-                DXSubMenuItem insertMenu2 = new DXSubMenuItem();
-                insertMenu2.Caption = "Templates";
-                AddStampMenuItems(insertMenu2, sections, templates, itemClickEvent);
-                if (insertMenu2.Items.Count > 0)
-                    ((DXSubMenuItem)menu).Items.Add(insertMenu2);
+                DXSubMenuItem templatesMenu = new DXSubMenuItem();
+                templatesMenu.Caption = "Templates";
+                AddStampMenuItems(templatesMenu, sections, templates, itemClickEvent);
+                if (templatesMenu.Items.Count > 0)
+                    menu.Items.Add(templatesMenu);
             }
         }
 
@@ -156,12 +155,12 @@ namespace AdminLib.Stamps.Classes
         /// </summary>
         public static void AddStampMenuItems(DXSubMenuItem menuItem, List<string> sections, List<MergeTemplateView> templates, System.EventHandler itemClickEvent)
         {
-            foreach (string ds in templates.Select(t => t.TemplateCategoryName).Distinct().ToList())
+            foreach (string category in templates.Select(t => t.TemplateCategoryName).Distinct().ToList())
             {
                 DXSubMenuItem groupItem = new DXSubMenuItem();
-                groupItem.Caption = ds;
+                groupItem.Caption = category;
 
-                foreach (MergeTemplateView view in templates.Where(t => t.TemplateCategoryName == ds).ToList().OrderBy(t => t.DisplayName))
+                foreach (MergeTemplateView view in templates.Where(t => t.TemplateCategoryName == category).OrderBy(t => t.DisplayName))
                 {
                     DXMenuItem item = new DXMenuItem();
                     item.Caption = view.DisplayName;
