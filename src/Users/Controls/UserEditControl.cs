@@ -9,7 +9,6 @@ using Entities;
 using AdminLib.Users.Forms;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors;
-using Exception = System.Exception;
 using Proxies;
 using Raters.Classes;
 using Entities.Enums;
@@ -435,7 +434,7 @@ namespace AdminLib.Users.Controls
 
             foreach (UsersView user in sigRightsBindingSource)
             {
-                var signatureRight = (bindingSource.Current as User).SignatureRights.Where(d => d.SignatureUID == user.UID).FirstOrDefault();
+                var signatureRight = u.SignatureRights.Where(d => d.SignatureUID == user.UID).FirstOrDefault();
                 // A checked entry with no existing right adds a new SignatureRight from this user
                 // to the listed user's UID. An unchecked entry with an existing right marks that
                 // right deleted instead of removing it from the collection. Every other
