@@ -29,8 +29,7 @@ namespace AdminLib.Users.Classes {
         private PictureEdit _originalPictureEdit = null;
         private PictureEdit _modifiedPictureEdit = null;
         private Color _penColor = Color.Yellow;
-        private Size _pictureEditSize =
-            new Size(Constants.UserPhotoSize.Width, Constants.UserPhotoSize.Height);
+        private Size _pictureEditSize = Constants.UserPhotoSize;
         private Bitmap _croppedImage;
         private Rectangle _selectionRectangle;
         private bool _clearRectangle;
