@@ -401,23 +401,19 @@ namespace DevExpress.XtraEditors.Controls
 
     public class ComboBoxItemCollection : NotifyingCollection<object> { }
 
-    public class ListBoxItem
-    {
-        public ListBoxItem(object value) { Value = value; }
-        public object Value { get; set; }
-        public override string ToString() => Convert.ToString(Value);
-    }
-
-    public class CheckedListBoxItem : ListBoxItem
+    public class CheckedListBoxItem
     {
         CheckState _checkState;
         internal CheckedListBoxItemCollection Owner;
 
-        public CheckedListBoxItem(object value, string description, CheckState checkState = CheckState.Unchecked) : base(value)
+        public CheckedListBoxItem(object value, string description, CheckState checkState = CheckState.Unchecked)
         {
+            Value = value;
             Description = description;
             _checkState = checkState;
         }
+
+        public object Value { get; set; }
 
         public string Description { get; set; }
 
@@ -432,7 +428,7 @@ namespace DevExpress.XtraEditors.Controls
             }
         }
 
-        public override string ToString() => Description ?? base.ToString();
+        public override string ToString() => Description ?? Convert.ToString(Value);
     }
 
     public class CheckedListBoxItemCollection : NotifyingCollection<CheckedListBoxItem>
